@@ -11,6 +11,7 @@ public class LogoScreen : MonoBehaviour {
 
 	void Start () {
 		Application.targetFrameRate = 60;
+		DontDestroyOnLoad(Backing);
 		Backing.GetComponent<AutoDestroy>().enabled = false;
 		Backing.GetComponent<ColorFader>().SetToBase();
 		logoFader = Logo.GetComponent<ColorFader>();

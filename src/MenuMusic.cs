@@ -19,6 +19,7 @@ public class MenuMusic : MonoBehaviour
 			volScale = GameObject.Find("InputManager").GetComponent<InputStorage>().MusicVol;
 		}
 		audio.volume *= volScale;
+		DontDestroyOnLoad(gameObject);
 	}//Start
 	
 	void Update ()
