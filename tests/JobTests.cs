@@ -63,10 +63,12 @@ public class JobTests
 	public void ActivatingAMapperStoresTheNextKeyAndHoldsTheMenuOff ()
 	{
 		Begin(1);
-		Lines("wait 0.3", "press S", "wait 0.3", "press Return", "wait 0.3", "click ForwardKey", "wait 0.3", "press S", "wait 0.3");
-		Assert.Equal(KeyCode.S, Find<InputStorage>("InputManager").GetInput("Forward"));
-		Assert.Equal("S", Find<TextMesh>("ForwardKey").text);
-		Assert.Equal("ForwardKey", Selected());
+		Lines("wait 0.3", "press S", "wait 0.3", "press Return", "wait 0.3", "click LeftKey", "wait 0.3", "press S", "wait 0.3");
+		Assert.Equal(KeyCode.S, Find<InputStorage>("InputManager").GetInput("Left"));
+		Assert.Equal("S", Find<TextMesh>("LeftKey").text);
+		Assert.Equal("LeftKey", Selected());
+		Lines("press S", "wait 0.3");
+		Assert.Equal("RightKey", Selected());
 		Lines("click Fire1Key", "wait 0.3", "press K", "wait 0.3");
 		Assert.Equal("K", Find<TextMesh>("Fire1Key").text);
 	}
@@ -91,12 +93,11 @@ public class JobTests
 		InputStorage storage = Find<InputStorage>("InputManager");
 		storage.MusicVol = 0.3f;
 		storage.vSync = 0;
-		storage.UseingJoypad = true;
 		storage.SetInput("Left", "J");
 		Lines("wait 0.3", "press S", "wait 0.3", "press Return", "wait 0.1");
-		Assert.Equal(3, Find<ValueBar>("MusicBar").GetCurrentSection());
+		Assert.Equal(0.15f, Find<Renderer>("MusicBarFill").sharedMaterial.GetTextureOffset("_Mask").x, 3);
 		Assert.Equal("Off", Find<TextMesh>("VSync").text);
-		Assert.True(Find<Renderer>("JoypadCheck").enabled);
+		Assert.False(Find<Renderer>("JoypadCheck").enabled);
 		Assert.Equal("J", Find<TextMesh>("LeftKey").text);
 	}
 	
@@ -121,7 +122,9 @@ public class JobTests
 	public void PauseStopsTimeAndShowsTheBoundKeysAndQuitEndsTheGame ()
 	{
 		Begin(2);
-		Lines("wait 0.1", "press Escape");
+		Lines("wait 0.1", "press Q");
+		Assert.NotNull(GameObject.Find("_Manager"));
+		Lines("press Escape");
 		Assert.True(Time.timeScale < 0.001f);
 		Assert.True(Find<Renderer>("PauseMenu").enabled);
 		Assert.Equal(0.5f, Find<Renderer>("FaderCard").sharedMaterial.GetColor("_MainColor").a);
@@ -131,6 +134,7 @@ public class JobTests
 		Assert.Equal(1, Time.timeScale);
 		Lines("press Escape", "press Q");
 		Assert.NotNull(GameObject.Find("Play"));
+		Assert.Equal(1, Time.timeScale);
 	}
 	
 	[Fact]
@@ -167,11 +171,12 @@ public class JobTests
 	public void GameOverEntersTheScoreAndScoresShowsIt ()
 	{
 		Begin(2);
+		System.IO.File.WriteAllText(Folder+"/playerData/HighScores.hs", "OLD,3,0,0");
 		Lines("wait 0.1");
 		Find<LifeBar>("LifeBar").LoseTime(1);
 		Lines("wait 0.3", "press S", "wait 0.3", "press S", "wait 0.3", "press Return", "wait 0.1");
-		Assert.Equal(new[] { "PLAYER,1,0,0" }, Scores());
-		Assert.Equal("PLAYER 1\n", Find<TextMesh>("Table").text);
+		Assert.Equal(new[] { "OLD,3,0,0", "PLAYER,1,0,0" }, Scores());
+		Assert.Equal("OLD 3\nPLAYER 1\n", Find<TextMesh>("Table").text);
 	}
 	
 	[Fact]
@@ -179,7 +184,7 @@ public class JobTests
 	{
 		Begin(1);
 		Time.timeScale = 0.5f;
-		Lines("wait 0.3", "press Return", "wait 0.1");
+		Lines("wait 0.3", "press Return");
 		Assert.NotNull(GameObject.Find("_Manager"));
 		Assert.Equal(1, Time.timeScale);
 	}
