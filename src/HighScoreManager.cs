@@ -93,7 +93,6 @@ public class HighScoreManager : MonoBehaviour
 		{
 			lines.Add(entry.Name+","+entry.Level+","+entry.Kills+","+entry.GameTime);
 		}
-		Directory.CreateDirectory(Path.GetDirectoryName(FilePath()));
 		File.WriteAllLines(FilePath(), lines);
 		ShowScores();
 	}//NewScore

@@ -107,7 +107,6 @@ namespace UnityEngine
 
 		public GameObject gameObject => this;
 		public Renderer renderer => GetComponent<Renderer>();
-		public bool activeSelf => active;
 
 		public static GameObject Find(string name)
 		{

@@ -51,11 +51,11 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			Broadcast("Start", false);
+			Broadcast("Start");
 			foreach(Event released in Input.NextFrame())
 			{
 				Event.current = released;
-				Broadcast("OnGUI", true);
+				Broadcast("OnGUI");
 			}
 			if(pointedAt != pointer)
 			{
@@ -72,7 +72,7 @@ namespace UnityEngine
 			{
 				MouseMessage("OnMouseUp");
 			}
-			Broadcast("Update", true);
+			Broadcast("Update");
 			foreach(Object obj in toDestroy.ToArray())
 			{
 				Remove(obj);
@@ -159,14 +159,19 @@ namespace UnityEngine
 			}
 		}
 
-		static void Broadcast(string message, bool startedOnly)
+		/// <summary>
+		/// Sends a message to the enabled behaviours of active objects that have started; Start
+		/// goes to those that have not, which then count as started.
+		/// </summary>
+		static void Broadcast(string message)
 		{
+			bool starting = message == "Start";
 			foreach(GameObject obj in objects.ToArray())
 			{
 				foreach(Component part in obj.components.ToArray())
 				{
 					Behaviour behaviour = part as Behaviour;
-					if(behaviour && behaviour.enabled && obj.active && behaviour.started == startedOnly)
+					if(behaviour && behaviour.enabled && obj.active && behaviour.started != starting)
 					{
 						behaviour.started = true;
 						Send(behaviour, message);

@@ -4,7 +4,7 @@ namespace XInputDotNetPure
 {
 	public enum PlayerIndex
 	{
-		One, Two, Three, Four
+		One
 	}
 
 	public static class GamePad
