@@ -155,7 +155,7 @@ public class InputStorage : MonoBehaviour {
 		vSync = newvSync;
 		Debug.Log("Setting resolution to "+currentRes);
 		Screen.SetResolution(Mathf.RoundToInt(currentRes.x), Mathf.RoundToInt(currentRes.y), false);
-		SetPosition(0, 0, Screen.currentResolution.width, Screen.currentResolution.height);
+		SetPosition(0, 0, Mathf.RoundToInt(currentRes.x), Mathf.RoundToInt(currentRes.y));
 		Resolution res = Screen.currentResolution;
 		QualitySettings.vSyncCount = vSync;
 	}

@@ -87,39 +87,41 @@ public class MenuManager : MonoBehaviour
 	
 	void Update ()
 	{
-		// Dividing by timeScale keeps the repeat delay in real time while the game is paused with
-		// a tiny timeScale; at a timeScale of exactly zero this divides by zero.
-		InputTimer += Time.deltaTime * (1.0f / Time.timeScale);
+		// Real time keeps the repeat delay going while the game is paused with a tiny or zero
+		// timeScale.
+		InputTimer += Time.unscaledDeltaTime;
 		
-		// Input is read only once InputRepeatTime has passed, so a held key or stick steps about
-		// five items a second at 0.2s.
-		if(InputTimer >= InputRepeatTime && !listening && ENABLED)
+		// A held direction is read only once InputRepeatTime has passed, so a held key or stick
+		// steps about five items a second at 0.2s; releases and Fire1 are read every frame.
+		bool repeatReady = InputTimer >= InputRepeatTime;
+		if(!listening && ENABLED)
 		{
 			//	Vertical juff
-			if(inputManager && ((Input.GetKey(inputManager.GetInput("Back")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") < 0)))
-			|| (!inputManager && (Input.GetKey(KeyCode.S) || Input.GetAxis("Vertical") < 0)))
+			if(repeatReady && (inputManager && ((Input.GetKey(inputManager.GetInput("Back")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") < 0)))
+			|| (!inputManager && (Input.GetKey(KeyCode.S) || Input.GetAxis("Vertical") < 0))))
 			{
 				NextButton();
 				InputTimer = 0;
 			}
-			if(inputManager && ((Input.GetKey(inputManager.GetInput("Forward")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") > 0)))
-			|| (!inputManager && (Input.GetKey(KeyCode.W) || Input.GetAxis("Vertical") > 0)))
+			if(repeatReady && (inputManager && ((Input.GetKey(inputManager.GetInput("Forward")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") > 0)))
+			|| (!inputManager && (Input.GetKey(KeyCode.W) || Input.GetAxis("Vertical") > 0))))
 			{
 				PreviousButton();
 				InputTimer = 0;
 			}
 			// Releasing the key or centring the stick fills the timer, so the next press acts at
 			// once instead of waiting out the repeat delay.
-			if(inputManager && ((Input.GetKeyUp(inputManager.GetInput("Back")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") == 0)))
-			|| (!inputManager && (Input.GetKeyUp(KeyCode.S) || Input.GetAxis("Vertical") == 0)))
+			if(inputManager && ((Input.GetKeyUp(inputManager.GetInput("Back")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") == 0 && !joyVertAtRest)))
+			|| (!inputManager && (Input.GetKeyUp(KeyCode.S) || Input.GetAxis("Vertical") == 0 && !joyVertAtRest)))
 			{
 				InputTimer = InputRepeatTime;
 			}
-			if(inputManager && ((Input.GetKeyUp(inputManager.GetInput("Forward")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") == 0)))
-			|| (!inputManager && (Input.GetKeyUp(KeyCode.W) || Input.GetAxis("Vertical") == 0)))
+			if(inputManager && ((Input.GetKeyUp(inputManager.GetInput("Forward")) || (inputManager.UseingJoypad && Input.GetAxis("Vertical") == 0 && !joyVertAtRest)))
+			|| (!inputManager && (Input.GetKeyUp(KeyCode.W) || Input.GetAxis("Vertical") == 0 && !joyVertAtRest)))
 			{
 				InputTimer = InputRepeatTime;
 			}
+			joyVertAtRest = Input.GetAxis("Vertical") == 0;
 			
 			
 			// A plain button fires on release; the press only plays its Click feedback, so both
@@ -146,8 +148,8 @@ public class MenuManager : MonoBehaviour
 			if(isContextField && currentContextField || isValueBar && currentValueBar)
 			{
 				//Horo juffs
-				if(inputManager && ((Input.GetKey(inputManager.GetInput("Right")) || (inputManager.UseingJoypad && Input.GetAxis("Horizontal") > 0)))
-				|| (!inputManager && (Input.GetKey(KeyCode.D) || Input.GetAxis("Horizontal") > 0)))
+				if(repeatReady && (inputManager && ((Input.GetKey(inputManager.GetInput("Right")) || (inputManager.UseingJoypad && Input.GetAxis("Horizontal") > 0)))
+				|| (!inputManager && (Input.GetKey(KeyCode.D) || Input.GetAxis("Horizontal") > 0))))
 				{
 					if(isValueBar)
 					{
@@ -159,8 +161,8 @@ public class MenuManager : MonoBehaviour
 					}
 					InputTimer = 0;
 				}
-				if(inputManager && ((Input.GetKey(inputManager.GetInput("Left")) || (inputManager.UseingJoypad && Input.GetAxis("Horizontal") < 0)))
-				|| (!inputManager && (Input.GetKey(KeyCode.A) || Input.GetAxis("Horizontal") < 0)))
+				if(repeatReady && (inputManager && ((Input.GetKey(inputManager.GetInput("Left")) || (inputManager.UseingJoypad && Input.GetAxis("Horizontal") < 0)))
+				|| (!inputManager && (Input.GetKey(KeyCode.A) || Input.GetAxis("Horizontal") < 0))))
 				{
 					if(isValueBar)
 					{

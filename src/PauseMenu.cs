@@ -53,8 +53,7 @@ public class PauseMenu : MonoBehaviour
 	{
 		Debug.Log("******PAUSED******");
 		Paused = true;
-		// A tiny positive value instead of zero keeps the divisions by Time.timeScale in
-		// MenuManager finite.
+		// Time nearly stops; MenuManager counts its repeat delay in real time.
 		Time.timeScale = 0.0000000001f;
 		fader.SetToFaded();
 		

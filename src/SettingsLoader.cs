@@ -21,7 +21,7 @@ public class SettingsLoader : MonoBehaviour
 	
 	/// <summary>
 	/// Reads the settings XML and applies the values to InputStorage. A missing file changes
-	/// nothing, and a bad number or bool throws during parsing.
+	/// nothing, and a bad number or bool throws during parsing; the file is closed either way.
 	/// </summary>
 	public void Load ()
 	{
@@ -31,7 +31,7 @@ public class SettingsLoader : MonoBehaviour
 			float Res = 1.0f;
 			int vsync = 0;
 			Debug.Log("Reading settings file...");
-			StreamReader streamReader = new StreamReader(filePath);
+			using StreamReader streamReader = new StreamReader(filePath);
 			XmlTextReader xmlReader = null;
 			
 			xmlReader = new XmlTextReader(streamReader);

@@ -87,6 +87,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1.0f;
 		public static float deltaTime => timeScale / 60f;
+		public static float unscaledDeltaTime => 1f / 60f;
 	}
 
 	public static class Application

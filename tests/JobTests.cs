@@ -32,6 +32,9 @@ public class JobTests
 		Assert.Equal(-1, GameObject.Find("Selector").transform.position.y);
 		Assert.Equal(1.2f, GameObject.Find("Options").transform.localScale.x);
 		Assert.Equal(1, GameObject.Find("Play").transform.localScale.x);
+		Time.timeScale = 0;
+		Lines("wait 0.3", "press S");
+		Assert.Equal("Scores", Selected());
 		Lines("click Quit");
 		Assert.Equal("Quit", Selected());
 	}

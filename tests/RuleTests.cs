@@ -15,10 +15,12 @@ public class RuleTests
 		Begin(1);
 		Lines("wait 0.3", "press W");
 		Assert.Equal("Quit", Selected());
-		Lines("press S");
-		Assert.Equal("Quit", Selected());
-		Lines("wait 0.3", "press S");
+		Lines("wait 0.3", "hold S");
 		Assert.Equal("Play", Selected());
+		Lines("wait 0.1");
+		Assert.Equal("Play", Selected());
+		Lines("wait 0.15");
+		Assert.Equal("Options", Selected());
 	}
 	
 	[Fact]
