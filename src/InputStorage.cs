@@ -156,7 +156,6 @@ public class InputStorage : MonoBehaviour {
 		Debug.Log("Setting resolution to "+currentRes);
 		Screen.SetResolution(Mathf.RoundToInt(currentRes.x), Mathf.RoundToInt(currentRes.y), false);
 		SetPosition(0, 0, Mathf.RoundToInt(currentRes.x), Mathf.RoundToInt(currentRes.y));
-		Resolution res = Screen.currentResolution;
 		QualitySettings.vSyncCount = vSync;
 	}
 }
