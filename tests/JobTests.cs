@@ -4,7 +4,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// One test for each job of shared/jobs.md, played through the start's levels.
+/// One test for each thing the scripts do for a player, played through the start's levels.
 /// </summary>
 public class JobTests
 {
